@@ -15,9 +15,9 @@ public class Tile : MonoBehaviour {
 	public void setValue(int _value) {
 
 		value = _value;
-		// Log10 ratio gives log base two, so 8 yields power 3; truncation may drop a float result
-		// just under whole.
-		power = (int)(Mathf.Log10(_value) / Mathf.Log10(2));
+		// Log10 ratio gives log base two, so 8 yields power 3; the float result is rounded, as it may
+		// fall just under whole.
+		power = Mathf.RoundToInt(Mathf.Log10(_value) / Mathf.Log10(2));
 		// Needs a material asset named after the value under Resources/Materials.
 		GetComponent<Renderer>().material = (Material)Resources.Load("Materials/" + _value, typeof(Material));
 	}

@@ -34,6 +34,14 @@ static class Play {
         GameSaveManager.Instance.SaveGoodsIsSelect (goods, true);
     }
 
+    // Runs frames until done, for at most that many seconds.
+    public static bool Until (System.Func<bool> done, float seconds) {
+        for (int i = 0; i < seconds * 60 && !done (); i++) {
+            Engine.Frame ();
+        }
+        return done ();
+    }
+
     public static void Seconds (float seconds) {
         Engine.Frames ((int)(seconds * 60));
     }

@@ -286,6 +286,7 @@ namespace UnityEngine
             Input.Clear();
             Microphone.End(null);
             MicLevel = 0;
+            Random.InitState(1);
             Lines.Clear();
         }
 
