@@ -207,9 +207,8 @@ public class ChangeStoreUI : MonoBehaviour {
 
         if (is_select)
         {
-            // This guard uses the character count for every category; with one or no shown
-            // character, nothing can be deselected.
-            if (count <= 1)
+            // The last shown character can't be deselected; the guard is for characters alone.
+            if (current_big_tag == 3 && count <= 1)
             {
                 return;
             }

@@ -42,6 +42,10 @@ public class GameSaveManager : Singleton<GameSaveManager> {
                 ChangeStoreUI.instance.ShowCoinEffect ();
             }
         }
+
+        if (UISceneTalking.instance != null) {
+            UISceneTalking.instance.ChangeCurrentCoin (current_coin);
+        }
     }
 
     public void SavePlayerName (string num) {
