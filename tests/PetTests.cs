@@ -36,7 +36,7 @@ public class PetTests {
         ground.ClickGround (new Vector3 (2, 0, 2));
         Play.Seconds (0.3f);
         Assert.Equal (2.5f, teddy.agent.speed);
-        Assert.True (teddy.m_Animation.gameobj_animtor.GetCurrentAnimatorStateInfo (0).IsName ("Run"));
+        Assert.Equal ("Run", teddy.m_Animation.gameobj_animtor.state);
     }
 
     // Job 4: the pet walks to its spot, sits there (its default spot is held) and turns to the

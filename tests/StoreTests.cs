@@ -115,6 +115,8 @@ public class StoreTests {
         Assert.Equal ("50", Text ("CoinLabel"));
         Assert.True (GameSaveManager.Instance.getGoodsIsBuy ("Parrot"));
         Assert.Equal ("Red", Play.Find<UIButton> ("Select").normalSprite);
+        Play.Seconds (2);
+        Assert.Null (GameObject.Find ("ChangeStoreUI/CoinEffect"));
         store.CLick_Right ();
         store.Click_Buy ();
         Assert.Equal (50, GameSaveManager.Instance.getCurrentCoin ());

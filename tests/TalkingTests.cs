@@ -12,7 +12,7 @@ public class TalkingTests {
     }
 
     static bool Playing (string state) {
-        return Play.Find<Animator> ("Parrot").GetCurrentAnimatorStateInfo (0).IsName (state);
+        return Play.Find<Animator> ("Parrot").state == state;
     }
 
     // Job 20: only the current pet; speech records, silence plays it back higher, then it listens.

@@ -334,11 +334,11 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && Live(b)) Send(b, "Update");
 
+            coroutines.RemoveAll(c => c.done || !c.owner);
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && !c.atEndOfFrame && c.frame < Time.frameCount && now >= c.resumeAt - 1e-6) Step(c);
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.atEndOfFrame) Step(c);
-            coroutines.RemoveAll(c => c.done || !c.owner);
 
             foreach (Object o in destroyQueue.ToArray())
             {

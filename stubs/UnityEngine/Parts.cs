@@ -21,18 +21,14 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { state = state, normalizedTime = (float)(Engine.now - since) };
+            return new AnimatorStateInfo { normalizedTime = (float)(Engine.now - since) };
         }
     }
 
     public struct AnimatorStateInfo
     {
-        internal string state;
-
         // Seconds in the state over a one-second clip.
         public float normalizedTime { get; internal set; }
-
-        public bool IsName(string name) { return state == name; }
     }
 
     public sealed class Animation : Behaviour
@@ -134,8 +130,6 @@ namespace UnityEngine
             Engine.Print("sound " + clip.name + (pitch != 1 ? " pitch " + pitch : ""));
             endAt = Engine.now + clip.length / pitch;
         }
-
-        public void Stop() { endAt = 0; }
 
         public void PlayOneShot(AudioClip one)
         {
