@@ -36,5 +36,6 @@ public class SaveTests {
         Assert.Equal ("Bunny", save.getPLayerName ());
         Assert.True (save.getGoodsIsBuy ("Lamp"));
         Assert.False (save.getGoodsIsSelect ("Lamp"));
+        System.IO.File.Delete (file);
     }
 }
