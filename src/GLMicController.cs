@@ -33,9 +33,7 @@ public class GLMicController : MonoBehaviour {
 
     public void MStartListen (float level) {
         _level = level;
-        if (!Microphone.IsRecording (null)) {
-            _mic_clip = Microphone.Start (null, true, _length_seconds, _frequency);
-        }
+        _mic_clip = Microphone.Start (null, true, _length_seconds, _frequency);
         _Status = StatusEnum.LISTEN;
     }
 

@@ -37,6 +37,11 @@ public class TalkingTests {
         Assert.Equal (GLMicController.StatusEnum.PLAY, mic._Status);
         Assert.True (Play.Until (() => mic._Status == GLMicController.StatusEnum.LISTEN, 0.2f));
         Assert.True (Playing ("IdleA") || Playing ("IdleB") || Playing ("IdleC"));
+
+        Play.Open ("Scene_Talking");
+        mic = Object.FindObjectOfType<GLMicController> ();
+        Engine.MicLevel = 0.5f;
+        Assert.True (Play.Until (() => mic._Status == GLMicController.StatusEnum.RECORD, 0.2f));
     }
 
     // A recording that never falls silent plays back once the ten-second buffer is full.

@@ -156,7 +156,6 @@ namespace UnityEngine
         }
 
         public static void End(string deviceName) { recording = false; }
-        public static bool IsRecording(string deviceName) { return recording; }
         public static int GetPosition(string deviceName) { return position; }
 
         internal static void Step()
