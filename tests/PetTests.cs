@@ -43,10 +43,7 @@ public class PetTests {
     // face point; a spot held by another pet refuses.
     [Fact]
     public void SpotIsWalkedToAndHeldSpotRefuses () {
-        Play.Reset ();
-        Play.Own ("Parrot");
-        Engine.LoadScene ("Loading");
-        Engine.Frames (125);
+        Play.Boot ("Parrot");
         PLayerMove teddy = Pet ("Teddy");
         Assert.True (Play.Until (() => teddy._current_state == PLayerMoveBase.PlayerState.Sit, 8));
         Assert.True (At (teddy, 4, 0, -4));
@@ -114,10 +111,7 @@ public class PetTests {
     // Job 8: an unselected pet goes to its default spot, sits, then takes another free spot.
     [Fact]
     public void UnselectedPetLivesOnItsOwn () {
-        Play.Reset ();
-        Play.Own ("Parrot");
-        Engine.LoadScene ("Loading");
-        Engine.Frames (125);
+        Play.Boot ("Parrot");
         PLayerMove parrot = Pet ("Parrot");
         Assert.True (Play.Until (() => parrot.info.IsSit () && At (parrot, -4, 0, 4), 8));
         Assert.True (Play.Until (() => parrot.info.IsMoving (), 40));
@@ -142,10 +136,7 @@ public class PetTests {
     // Job 10: with two pets the exchange cycles the current pet and the camera follows.
     [Fact]
     public void ExchangeCyclesThePets () {
-        Play.Reset ();
-        Play.Own ("Parrot");
-        Engine.LoadScene ("Loading");
-        Engine.Frames (125);
+        Play.Boot ("Parrot");
         UIControl ui = Play.Find<UIControl> ("UIControl");
         ui.ExchangePlayer ();
         Assert.Equal ("Parrot", PlayerManager.CurrentPlayerName);
@@ -157,10 +148,7 @@ public class PetTests {
     // Job 12: the train loops its path in 10 s, faces its way and keeps to the floor.
     [Fact]
     public void TrainLoopsItsPathOnTheFloor () {
-        Play.Reset ();
-        Play.Own ("Train");
-        Engine.LoadScene ("Loading");
-        Engine.Frames (125);
+        Play.Boot ("Train");
         Transform train = GameObject.Find ("Train").transform;
         Vector3 start = train.position;
         Engine.Frames (300);

@@ -9,9 +9,12 @@ static class Play {
         Scenes.Register ();
     }
 
-    // Boots and waits until the living room has started.
-    public static void Boot () {
+    // Boots with those goods owned and waits until the living room has started.
+    public static void Boot (params string[] owned) {
         Reset ();
+        foreach (string goods in owned) {
+            Own (goods);
+        }
         Engine.LoadScene ("Loading");
         Engine.Frames (125);
     }
