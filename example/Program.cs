@@ -92,11 +92,15 @@ public static class Program {
                 continue;
             }
             List<string> parts = new List<string> { g.name + " " + g.transform.position };
+            int heading = (int)Math.Round (g.transform.eulerAngles.y) % 360;
+            if (heading != 0) parts.Add ("heading " + heading);
+            if (g.transform.localScale != Vector3.one) parts.Add ("scale " + g.transform.localScale);
             foreach (Component c in g.components) {
                 if (c is UILabel) parts.Add ("label '" + ((UILabel)c).text + "'");
                 if (c is UISlider) parts.Add ("slider " + ((UISlider)c).value.ToString (CultureInfo.InvariantCulture));
                 if (c is UIButton && ((UIButton)c).normalSprite != null) parts.Add ("sprite " + ((UIButton)c).normalSprite);
                 if (c is UISprite) parts.Add ("alpha " + ((UISprite)c).alpha.ToString ("0.00", CultureInfo.InvariantCulture));
+                if (c is Renderer && ((Renderer)c).material != null) parts.Add ("material " + ((Renderer)c).material.name);
                 if (c is Animator) parts.Add ("state " + ((Animator)c).state);
             }
             Console.WriteLine (string.Join (", ", parts));
