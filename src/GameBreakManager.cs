@@ -246,8 +246,8 @@ public class GameBreakManager : MonoBehaviour {
 	public void ButtonNo()
 	{
 		_objissure.SetActive (false);
-		// Time.timeScale stays 0 here until the next launch tap sets it back to 1.
-		SwitchTo (GameState.NotStarted);
+		// The game goes on in the state it was paused in.
+		Time.timeScale = 1;
 	}
 
 	public void BackTOSelectGameScene()
@@ -258,6 +258,8 @@ public class GameBreakManager : MonoBehaviour {
 	void ExitLittleGame()
 	{
 		string selectorSceneName = "LittleGameSelector";
+		// The pause set by the exit dialog would otherwise last into the selector.
+		Time.timeScale = 1;
 		SceneManager.LoadScene (selectorSceneName);
 	}
 

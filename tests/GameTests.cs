@@ -53,8 +53,8 @@ public class GameTests {
         Assert.Equal (201, GameSaveManager.Instance.getCurrentCoin ());
     }
 
-    // Job 22: back pauses behind the prompt; no starts again, yes shows the results and banks;
-    // back on the results leaves; Restart reloads.
+    // Job 22: back pauses behind the prompt; no goes on as before, yes shows the results and
+    // banks; back on the results leaves unpaused; Restart reloads.
     [Fact]
     public void ExitPromptPausesAndLeaves () {
         GameBreakManager game = Break ();
@@ -68,6 +68,10 @@ public class GameTests {
         Assert.Equal (1, Time.timeScale);
         Assert.True (Play.Until (() => game.coin == 1, 2));
         Back ();
+        game.ButtonNo ();
+        Assert.Equal (1, Time.timeScale);
+        Assert.Equal (string.Empty, game.FeedbackText.text);
+        Back ();
         game.ButtonYes ();
         Assert.NotNull (GameObject.Find ("Result"));
         Assert.Equal (201, GameSaveManager.Instance.getCurrentCoin ());
@@ -75,9 +79,11 @@ public class GameTests {
         Engine.Frames (2);
         Assert.Equal ("GameBreak", Play.Scene);
         Assert.Equal (1, Time.timeScale);
+        Back ();
         GameBreakManager.instance.ButtonYes ();
         Back ();
         Assert.Equal ("LittleGameSelector", Play.Scene);
+        Assert.Equal (1, Time.timeScale);
     }
 
     // Job 23: back pauses the draw-line game behind its prompt; leaving banks its coins.
