@@ -31,7 +31,8 @@ public class ToyMove : MonoBehaviour
 
     private float ySpeed;
 
-    private float gravity;
+    // Added to ySpeed each second, so a character above the floor falls onto it.
+    private float gravity = 0.2f;
 
     private float jumpForce = 0.12f;
 

@@ -145,12 +145,13 @@ public class PetTests {
         Assert.Equal ("Teddy", PlayerManager.CurrentPlayerName);
     }
 
-    // Job 12: the train loops its path in 10 s, faces its way and keeps to the floor.
+    // Job 12: the train loops its path in 10 s, faces its way and falls onto the floor.
     [Fact]
     public void TrainLoopsItsPathOnTheFloor () {
         Play.Boot ("Train");
         Transform train = GameObject.Find ("Train").transform;
         Vector3 start = train.position;
+        train.position = start + Vector3.up;
         Engine.Frames (300);
         Vector3 before = train.position;
         Engine.Frame ();
