@@ -31,6 +31,7 @@ public class PLayerMove : PLayerMoveBase {
     private Transform _trs_sitchair;
     private Quaternion start_r;
     private Quaternion end_r;
+    private Coroutine wait_move;
 
     public override void Start () {
         base.Start ();
@@ -291,7 +292,12 @@ public class PLayerMove : PLayerMoveBase {
             reaction.SetIsUsed (true);
         }
 
-        StartCoroutine (WaitTargetMove (time_var, _is_run));
+        // A wait still running for an earlier target is dropped, so it can't start the pet again.
+        if (wait_move != null) {
+            StopCoroutine (wait_move);
+        }
+
+        wait_move = StartCoroutine (WaitTargetMove (time_var, _is_run));
     }
 
     private IEnumerator WaitTargetMove (float waittime, bool _is_run = false) {

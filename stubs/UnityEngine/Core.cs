@@ -227,6 +227,8 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
 
+        public void StopCoroutine(Coroutine routine) { routine.done = true; }
+
         // Stops only the coroutines started by this method name.
         public void StopCoroutine(string methodName)
         {
