@@ -292,7 +292,8 @@ public class PLayerMove : PLayerMoveBase {
             reaction.SetIsUsed (true);
         }
 
-        // A wait still running for an earlier target is dropped, so it can't start the pet again.
+        // A wait still running for an earlier target or stand-up is dropped, so it can't start or
+        // stop the pet again.
         if (wait_move != null) {
             StopCoroutine (wait_move);
         }
@@ -312,7 +313,7 @@ public class PLayerMove : PLayerMoveBase {
 
     public void SetPLayerStandUp () {
         CheckSitEnd ();
-        StartCoroutine (WaitTargetIdle ());
+        wait_move = StartCoroutine (WaitTargetIdle ());
     }
 
     private IEnumerator WaitTargetIdle () {

@@ -91,7 +91,8 @@ public class PetTests {
         Assert.Equal ("Scene_LivingRoom", Play.Scene);
     }
 
-    // Job 7: a tap on the pet stands it up or sits it down, and is ignored while it moves.
+    // Job 7: a tap on the pet stands it up or sits it down, and is ignored while it moves; an
+    // order while it stands up is carried out.
     [Fact]
     public void PetTapTogglesSitting () {
         Play.Boot ();
@@ -106,6 +107,11 @@ public class PetTests {
         Assert.Equal (PLayerMoveBase.PlayerState.Idle, teddy._current_state);
         body.Click ();
         Assert.True (teddy.info.IsSit ());
+        body.Click ();
+        Play.Find<PlaceTargetWithMouse> ("Ground").ClickGround (new Vector3 (2, 0, -1));
+        Assert.True (Play.Until (() => At (teddy, 2, 0, -1), 6));
+        Engine.Frame ();
+        Assert.False (teddy.info.IsMoving ());
     }
 
     // Job 8: an unselected pet goes to its default spot, sits, then takes another free spot.
