@@ -58,9 +58,9 @@ public class PLayerMove : PLayerMoveBase {
             }
         }
 
-        // IsAnimationPlaying is true once the clip has finished, so a finished idle is swapped for
-        // a random idle. If the same name is drawn, PlayAnimation ignores it.
-        if(m_Animation.IsAnimationPlaying()) {
+        // A finished idle is swapped for a random idle. If the same name is drawn, PlayAnimation
+        // ignores it.
+        if(m_Animation.IsAnimationFinished()) {
             m_Animation.MStartIdleAnimation();
         }
     }

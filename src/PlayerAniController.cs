@@ -30,9 +30,9 @@ public class PlayerAniController : MonoBehaviour {
     /**
     * 当前动画是否结束
     */
-    public bool IsAnimationPlaying () {
-        // Despite the name, returns true once layer 0's current state reaches normalized time 1,
-        // meaning its first loop has ended. Returns false before any clip has been started.
+    public bool IsAnimationFinished () {
+        // True once layer 0's current state reaches normalized time 1, meaning its first loop has
+        // ended. False before any clip has been started.
         if (m_currentAniClip == string.Empty) {
             return false;
         }
