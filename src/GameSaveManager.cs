@@ -48,8 +48,8 @@ public class GameSaveManager : Singleton<GameSaveManager> {
         }
     }
 
-    public void SavePlayerName (string num) {
-        PlayerPrefs.SetString ("PlayerName", num);
+    public void SavePlayerName (string player_name) {
+        PlayerPrefs.SetString ("PlayerName", player_name);
     }
 
     public string getPLayerName () {

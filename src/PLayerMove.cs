@@ -134,8 +134,8 @@ public class PLayerMove : PLayerMoveBase {
 
         // The climb direction comes from the link midpoint height. Starting above it means going
         // down.
-        Vector3 end = (linkStart.position + linkEnd.position) * 0.5f;
-        if (transform.position.y > end.y) {
+        Vector3 middle = (linkStart.position + linkEnd.position) * 0.5f;
+        if (transform.position.y > middle.y) {
             m_Animation.PlayAnimation ("LadderDown");
         } else {
             m_Animation.PlayAnimation ("LadderUp");

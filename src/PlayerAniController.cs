@@ -109,8 +109,8 @@ public class PlayerAniController : MonoBehaviour {
         }
 
         // Integer Range excludes the top, so each idle clip is equally likely.
-        int y = Random.Range (0, default_idle.Length);
-        PlayAnimation (default_idle[y]);
+        int index = Random.Range (0, default_idle.Length);
+        PlayAnimation (default_idle[index]);
     }
 
     public void MStartRun () {

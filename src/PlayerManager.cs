@@ -46,18 +46,18 @@ public class PlayerManager : MonoBehaviour {
                 _current_player.SetPlayIsSelect (true);
                 current_list_tag = 0;
             } else {
-                bool is_exit = false;
+                bool is_found = false;
                 int temp_tag = 0;
 
                 for (int i = 0; i < _player_move_snap.Count; i++) {
                     if (CurrentPlayerName == _player_move_snap[i].info.PlayerName) {
-                        is_exit = true;
+                        is_found = true;
                         temp_tag = i;
                         break;
                     }
                 }
 
-                if (is_exit) {
+                if (is_found) {
                     _current_player = _player_move_snap[temp_tag];
                     _current_player.SetPlayIsSelect (true);
                     current_list_tag = temp_tag;

@@ -37,20 +37,20 @@ public class TalkingManager : MonoBehaviour {
             if (PlayerManager.CurrentPlayerName == string.Empty) {
                 _current_player = _player_move_snap[0];
             } else {
-                bool is_exit = false;
+                bool is_found = false;
                 int temp_tag = 0;
 
                 for (int i = 0; i < _player_move_snap.Count; i++) {
                     // Uses Contains rather than PlayerManager's exact compare, so a stored name
                     // that includes a pet's name selects it. The first match in list order wins.
                     if (PlayerManager.CurrentPlayerName.Contains(_player_move_snap[i].info.PlayerName)) {
-                        is_exit = true;
+                        is_found = true;
                         temp_tag = i;
                         break;
                     }
                 }
 
-                if (is_exit) {
+                if (is_found) {
                     _current_player = _player_move_snap[temp_tag];
                 } else {
                     _current_player = _player_move_snap[0];
