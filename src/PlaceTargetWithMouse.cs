@@ -28,7 +28,7 @@ public class PlaceTargetWithMouse : MonoBehaviour {
         // Each tap restarts the 0.25 s wait while tap_count keeps growing, so taps less than 0.25
         // s apart count as a double tap. The string form is needed for StopCoroutine to find this
         // coroutine.
-        StopIsIEnumerator (); // 停止等待判断
+        StopCheckIsDoubleOrOneClick (); // 停止等待判断
 
         StartCoroutine ("CheckIsDoubleOrOneClick", target); // 开始等待判断
     }
@@ -63,7 +63,7 @@ public class PlaceTargetWithMouse : MonoBehaviour {
         StartCoroutine ("Spawner", target.position);
     }
 
-    private void StopIsIEnumerator () {
+    private void StopCheckIsDoubleOrOneClick () {
         StopCoroutine ("CheckIsDoubleOrOneClick");
     }
 

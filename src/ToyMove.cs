@@ -60,7 +60,7 @@ public class ToyMove : MonoBehaviour
 
     void Update()
     {
-        DetectKeys();
+        AdvancePathPosition();
         FindFloorAndRotation();
         MoveCharacter();
     }
@@ -70,7 +70,7 @@ public class ToyMove : MonoBehaviour
     /// pathPosition grows without bound and is used modulo 1; at speed 0.1 one lap takes 10
     /// seconds.
     /// </summary>
-    void DetectKeys()
+    void AdvancePathPosition()
     {
         characterDirection = Direction.Forward;
 
