@@ -257,10 +257,9 @@ public class GameBreakManager : MonoBehaviour {
 
 	void ExitLittleGame()
 	{
-		string selectorSceneName = "LittleGameSelector";
 		// The pause set by the exit dialog would otherwise last into the selector.
 		Time.timeScale = 1;
-		SceneManager.LoadScene (selectorSceneName);
+		SceneManager.LoadScene ("LittleGameSelector");
 	}
 
 	private void EarnCoin() {

@@ -66,16 +66,8 @@ public class GameSaveManager : Singleton<GameSaveManager> {
     }
 
     public bool GetIsSound () {
-        bool is_var = false;
-
         // A missing key counts as on, so sound and music default to enabled.
-        if (PlayerPrefs.GetInt ("IsSound", 1) == 1) {
-            is_var = true;
-        } else {
-            is_var = false;
-        }
-
-        return is_var;
+        return PlayerPrefs.GetInt ("IsSound", 1) == 1;
     }
 
     //音乐开关
@@ -88,15 +80,7 @@ public class GameSaveManager : Singleton<GameSaveManager> {
     }
 
     public bool GetIsMusic () {
-        bool is_var = false;
-
-        if (PlayerPrefs.GetInt ("IsMusic", 1) == 1) {
-            is_var = true;
-        } else {
-            is_var = false;
-        }
-
-        return is_var;
+        return PlayerPrefs.GetInt ("IsMusic", 1) == 1;
     }
 
     public void SaveGoodsIsBuy (string goods_name, bool is_var) {
@@ -110,15 +94,7 @@ public class GameSaveManager : Singleton<GameSaveManager> {
     }
 
     public bool getGoodsIsBuy (string goods_name) {
-        bool is_var = false;
-
-        if (PlayerPrefs.GetInt ("buy" + goods_name, 0) == 1) {
-            is_var = true;
-        } else {
-            is_var = false;
-        }
-
-        return is_var;
+        return PlayerPrefs.GetInt ("buy" + goods_name, 0) == 1;
     }
 
     public void SaveGoodsIsSelect (string goods_name, bool is_var) {
@@ -130,14 +106,6 @@ public class GameSaveManager : Singleton<GameSaveManager> {
     }
 
     public bool getGoodsIsSelect (string goods_name) {
-        bool is_var = false;
-
-        if (PlayerPrefs.GetInt ("select" + goods_name, 0) == 1) {
-            is_var = true;
-        } else {
-            is_var = false;
-        }
-
-        return is_var;
+        return PlayerPrefs.GetInt ("select" + goods_name, 0) == 1;
     }
 }

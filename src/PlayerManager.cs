@@ -108,6 +108,6 @@ public class PlayerManager : MonoBehaviour {
 
     public bool GetCanExchange () {
         // Switching needs two or more pets.
-        return _player_move_snap.Count > 1 ? true : false;
+        return _player_move_snap.Count > 1;
     }
 }

@@ -111,8 +111,7 @@ public class ToyMove : MonoBehaviour
             character.LookAt(lookAheadPosition);
             // Pitch and roll are zeroed so only heading follows the path; LookAt alone would tilt
             // the character on slopes.
-            float ty = character.eulerAngles.y;
-            character.eulerAngles = new Vector3(0, ty, 0);
+            character.eulerAngles = new Vector3(0, character.eulerAngles.y, 0);
         }
         //Right now I'm using a raycast that points
         //directly toward the ground from the point
