@@ -22,7 +22,7 @@ public class GameTests {
         Engine.Frame ();
     }
 
-    // Job 21: a tap off the buttons launches the ball, which breaks a block and is lost: results,
+    // A tap off the buttons launches the ball, which breaks a block and is lost: results,
     // best score kept, no coins.
     [Fact]
     public void BallBreaksABlockThenIsLost () {
@@ -42,7 +42,7 @@ public class GameTests {
         Assert.Equal (200, GameSaveManager.Instance.getCurrentCoin ());
     }
 
-    // Job 21: with every block gone the results show and the coins are banked.
+    // With every block gone the results show and the coins are banked.
     [Fact]
     public void ClearedBoardBanksTheCoins () {
         GameBreakManager game = Break (true);
@@ -53,7 +53,7 @@ public class GameTests {
         Assert.Equal (201, GameSaveManager.Instance.getCurrentCoin ());
     }
 
-    // Job 22: back pauses behind the prompt; no goes on as before, yes shows the results and
+    // Back pauses behind the prompt; no goes on as before, yes shows the results and
     // banks; back on the results leaves unpaused; Restart reloads.
     [Fact]
     public void ExitPromptPausesAndLeaves () {
@@ -86,7 +86,7 @@ public class GameTests {
         Assert.Equal (1, Time.timeScale);
     }
 
-    // Job 23: back pauses the draw-line game behind its prompt; leaving banks its coins.
+    // Back pauses the draw-line game behind its prompt; leaving banks its coins.
     [Fact]
     public void DrawLinePromptPausesAndBanks () {
         Play.Boot ();

@@ -15,7 +15,7 @@ public class PetTests {
         return Engine.Lines.Contains (line);
     }
 
-    // Job 3: one tap walks there and idles; two taps within 0.25 s run; the arrow goes after 2 s.
+    // One tap walks there and idles; two taps within 0.25 s run; the arrow goes after 2 s.
     [Fact]
     public void GroundTapWalksAndDoubleTapRuns () {
         Play.Boot ();
@@ -39,7 +39,7 @@ public class PetTests {
         Assert.Equal ("Run", teddy.m_Animation.gameobj_animtor.state);
     }
 
-    // Job 4: the pet walks to its spot, sits there (its default spot is held) and turns to the
+    // The pet walks to its spot, sits there (its default spot is held) and turns to the
     // face point; a spot held by another pet refuses.
     [Fact]
     public void SpotIsWalkedToAndHeldSpotRefuses () {
@@ -56,7 +56,7 @@ public class PetTests {
         Assert.True (teddy.info.IsSit ());
     }
 
-    // Job 5: the pet sits on the chair with its agent off and the fade played; the next order
+    // The pet sits on the chair with its agent off and the fade played; the next order
     // stands it up first.
     [Fact]
     public void ChairIsSatOnThenLeft () {
@@ -74,7 +74,7 @@ public class PetTests {
         Assert.True (Play.Until (() => At (teddy, -4, 0, 4), 10));
     }
 
-    // Job 6: the pet runs to the door, then the scene opens; with no scene name nothing opens.
+    // The pet runs to the door, then the scene opens; with no scene name nothing opens.
     [Fact]
     public void DoorOpensItsSceneOnArrival () {
         Play.Boot ();
@@ -91,7 +91,7 @@ public class PetTests {
         Assert.Equal ("Scene_LivingRoom", Play.Scene);
     }
 
-    // Job 7: a tap on the pet stands it up or sits it down, and is ignored while it moves; an
+    // A tap on the pet stands it up or sits it down, and is ignored while it moves; an
     // order while it stands up is carried out.
     [Fact]
     public void PetTapTogglesSitting () {
@@ -114,7 +114,7 @@ public class PetTests {
         Assert.False (teddy.info.IsMoving ());
     }
 
-    // Job 8: an unselected pet goes to its default spot, sits, then takes another free spot.
+    // An unselected pet goes to its default spot, sits, then takes another free spot.
     [Fact]
     public void UnselectedPetLivesOnItsOwn () {
         Play.Boot ("Parrot");
@@ -126,7 +126,7 @@ public class PetTests {
         Assert.False (At (parrot, 4, 0, -4));
     }
 
-    // Job 9: the route to the loft climbs the ladder, and the way down climbs down.
+    // The route to the loft climbs the ladder, and the way down climbs down.
     [Fact]
     public void LadderIsClimbedUpAndDown () {
         Play.Boot ();
@@ -139,7 +139,7 @@ public class PetTests {
         Assert.True (Play.Until (() => At (teddy, 6, 0, 2), 10));
     }
 
-    // Job 10: with two pets the exchange cycles the current pet and the camera follows.
+    // With two pets the exchange cycles the current pet and the camera follows.
     [Fact]
     public void ExchangeCyclesThePets () {
         Play.Boot ("Parrot");
@@ -151,7 +151,7 @@ public class PetTests {
         Assert.Equal ("Teddy", PlayerManager.CurrentPlayerName);
     }
 
-    // Job 12: the train loops its path in 10 s, faces its way and falls onto the floor.
+    // The train loops its path in 10 s, faces its way and falls onto the floor.
     [Fact]
     public void TrainLoopsItsPathOnTheFloor () {
         Play.Boot ("Train");
@@ -170,7 +170,7 @@ public class PetTests {
         Assert.True (Vector3.Distance (start, train.position) < 0.01f);
     }
 
-    // Job 24: tiles take the power of two and its material, and report their tweens.
+    // Tiles take the power of two and its material, and report their tweens.
     [Fact]
     public void TilesTakePowersAndTween () {
         Play.Reset ();

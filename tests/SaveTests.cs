@@ -8,7 +8,7 @@ public class SaveTests {
         Engine.Reset ();
     }
 
-    // Job 26: coins, switches, the player name and goods flags survive a restart.
+    // Coins, switches, the player name and goods flags survive a restart.
     [Fact]
     public void SavedDataSurvivesRestart () {
         string file = System.IO.Path.GetTempFileName ();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class StartTests {
-    // Job 1: the bar fills, the analytics session starts, then the room opens.
+    // The bar fills, the analytics session starts, then the room opens.
     [Fact]
     public void StartUpFillsTheBarThenOpensTheRoom () {
         Play.Reset ();
@@ -21,7 +21,7 @@ public class StartTests {
         Assert.InRange (frames, 100, 120);
     }
 
-    // Job 2: first run grants Teddy and 200 coins; a remembered pet is chosen, or the first when
+    // First run grants Teddy and 200 coins; a remembered pet is chosen, or the first when
     // it is no longer owned; the exchange button needs two pets.
     [Fact]
     public void RoomChoosesThePet () {
@@ -45,7 +45,7 @@ public class StartTests {
         Assert.NotNull (GameObject.Find ("UIControl/ExchangeButton"));
     }
 
-    // Job 13: the room's buttons and the TV open their scenes.
+    // The room's buttons and the TV open their scenes.
     [Fact]
     public void RoomButtonsOpenTheirScenes () {
         Play.Boot ();
@@ -65,7 +65,7 @@ public class StartTests {
         }
     }
 
-    // Job 19: back from the store and the talking room.
+    // Back from the store and the talking room.
     [Fact]
     public void StoreAndTalkingGoBack () {
         Play.Boot ();
@@ -79,7 +79,7 @@ public class StartTests {
         Assert.Equal ("Scene_LivingRoom", Play.Scene);
     }
 
-    // Job 25: the block breaker turns the phone and gives auto-rotation back on leaving.
+    // The block breaker turns the phone and gives auto-rotation back on leaving.
     [Fact]
     public void OrientationIsSetAndRestored () {
         Play.Boot ();

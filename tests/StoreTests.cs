@@ -15,7 +15,7 @@ public class StoreTests {
         return Play.Find<UILabel> (name).text;
     }
 
-    // Job 11: goods show in the room only when bought and selected; a toy click plays its parts.
+    // Goods show in the room only when bought and selected; a toy click plays its parts.
     [Fact]
     public void GoodsShowWhenBoughtAndSelected () {
         Play.Reset ();
@@ -35,7 +35,7 @@ public class StoreTests {
         Assert.Equal (lines, Engine.Lines.Count);
     }
 
-    // Job 14: in the room, the store and the talking room the shutter sounds, the fade plays and
+    // In the room, the store and the talking room the shutter sounds, the fade plays and
     // a screen-sized image goes to the share sheet.
     [Fact]
     public void ScreenshotIsShared () {
@@ -57,7 +57,7 @@ public class StoreTests {
         }
     }
 
-    // Job 15: an ad's reward reaches the coins and the labels, and the coin effect comes and goes.
+    // An ad's reward reaches the coins and the labels, and the coin effect comes and goes.
     [Fact]
     public void AdRewardsCoins () {
         Play.Boot ();
@@ -79,7 +79,7 @@ public class StoreTests {
         Assert.Equal ("350", Text ("CoinLabel"));
     }
 
-    // Job 16: each category shows one item at a time, wrapping, with the camera on it.
+    // Each category shows one item at a time, wrapping, with the camera on it.
     [Fact]
     public void StoreBrowsesTheCategories () {
         ChangeStoreUI store = Store ();
@@ -105,7 +105,7 @@ public class StoreTests {
         Assert.True (store._camera.transform.position == new Vector3 (0, 1, -3));
     }
 
-    // Job 17: enough coins buy and deduct; too few change nothing.
+    // Enough coins buy and deduct; too few change nothing.
     [Fact]
     public void StoreBuysWithEnoughCoins () {
         ChangeStoreUI store = Store ();
@@ -124,7 +124,7 @@ public class StoreTests {
         Assert.Equal ("200", Text ("BuyCoin"));
     }
 
-    // Job 18: a bought item toggles, but the last shown pet stays; the room shows the choice.
+    // A bought item toggles, but the last shown pet stays; the room shows the choice.
     [Fact]
     public void StoreSelectsAndTheRoomFollows () {
         ChangeStoreUI store = Store ();
@@ -147,7 +147,7 @@ public class StoreTests {
         Assert.NotNull (GameObject.Find ("Train"));
     }
 
-    // Job 26: with the sound switch off AudioManager plays nothing.
+    // With the sound switch off AudioManager plays nothing.
     [Fact]
     public void SoundSwitchSilencesTheGame () {
         Play.Boot ();

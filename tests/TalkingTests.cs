@@ -15,7 +15,7 @@ public class TalkingTests {
         return Play.Find<Animator> ("Parrot").state == state;
     }
 
-    // Job 20: only the current pet; speech records, silence plays it back higher, then it listens.
+    // Only the current pet; speech records, silence plays it back higher, then it listens.
     [Fact]
     public void PetRepeatsWhatItHears () {
         GLMicController mic = Talk ();
