@@ -26,6 +26,7 @@ public class GLMicController : MonoBehaviour {
     private int _recorded;
     private int _last_position;
     private float _silent_time;
+    private float[] _level_samples;
 
     void Awake () {
         _source = GetComponent<AudioSource> ();
@@ -34,6 +35,7 @@ public class GLMicController : MonoBehaviour {
     public void MStartListen (float level) {
         _level = level;
         _mic_clip = Microphone.Start (null, true, _length_seconds, _frequency);
+        _level_samples = new float[_frequency / 10];
         _Status = StatusEnum.LISTEN;
     }
 
@@ -82,9 +84,10 @@ public class GLMicController : MonoBehaviour {
         return !_source.isPlaying;
     }
 
-    // The loudest of the latest 0.1 s of samples.
+    // The loudest of the latest 0.1 s of samples, read into a buffer made once per listen rather
+    // than every frame.
     private float GetLatestLevel () {
-        float[] samples = new float[_frequency / 10];
+        float[] samples = _level_samples;
         int start = Microphone.GetPosition (null) - samples.Length + _mic_clip.samples;
         _mic_clip.GetData (samples, start % _mic_clip.samples);
 
